@@ -1,5 +1,6 @@
 using System;
 using JALRERIX.Infrastructure;
+using WrapperDef = JALRERIX.Infrastructure.WrapperDef;
 namespace JALRERIX.Entity
 {
     public class AlgorithmStdDataInfo : EntityObjectBase

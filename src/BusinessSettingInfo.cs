@@ -15,7 +15,7 @@ namespace JALRERIX.Entity
             // encryption, version 0, a log save time of 7, and millimetre units.
             Guid = System.Guid.NewGuid().ToString();
             LoginMode = LoginMode.Password;
-            LanguageCode = Language.Chinese;
+            LanguageCode = Language.CN;
             IsOnLine = false;
             IsSaveLog = false;
             IsEncrypted = false;

@@ -543,6 +543,9 @@ namespace JALRERIX.Entity
         /// </summary>
         [Description("设备")]
         Equipment = 4,
+        Client = 8,
+        Original = 16,
+        GlobalLimit = 32,
     }
 
     /// <summary>
@@ -1447,9 +1450,9 @@ namespace JALRERIX.Entity
     public enum eROISource
     {
         /// <summary>
-        /// Values start at 1, so 0 is not a valid source and is the value an uninitialised field
-        /// holds.
+        /// 0-输入: Input is 0, the value an uninitialised field holds.
         /// </summary>
+        Input = 0,
         [Description("zhengtu")]
         FullPicture = 1,
         [Description("quanju")]
@@ -1580,6 +1583,7 @@ namespace JALRERIX.Entity
     /// </summary>
     public enum UserLevel
     {
+        None = 0,
         [Description("开发者")]
         Developer = 1,
         [Description("管理员")]

@@ -59,13 +59,13 @@ namespace JALRERIX.Entity
                 {
                     return "";
                 }
-                // TW and ENG have their own names. Every other language setting falls back to the
+                // TW and EN have their own names. Every other language setting falls back to the
                 // CN name.
                 if (LanguageHelper.Language == Language.TW)
                 {
                     return Language_FuncName.TWName;
                 }
-                else if (LanguageHelper.Language == Language.ENG)
+                else if (LanguageHelper.Language == Language.EN)
                 {
                     return Language_FuncName.ENName;
                 }

@@ -49,7 +49,7 @@ namespace JALRERIX.Entity
             // Each new instance gets a fresh Guid; a snapshot built in BeginEdit overwrites it
             // with the edited object's Guid.
             this.Guid = System.Guid.NewGuid().ToString();
-            this.SourceScope = JALRERIX.Infrastructure.SourceScope.GlobalLimit;
+            this.SourceScope = SourceScope.GlobalLimit;
             this.Code = "";
             this.Name = "";
             this.IsPreinstall = false;
