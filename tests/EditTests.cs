@@ -17,8 +17,10 @@ namespace JALRERIX.Entity.Tests
             LogSettingInfo log = user.PropertyUpdatedLog;
             Assert.Equal("tbUser", log.TableName);
             Assert.Equal(user.Guid, log.PrimaryKey);
+            Assert.Equal("用户", log.BusinessName);
             LogSettingDetailInfo detail = Assert.Single(log.DetailList);
             Assert.Equal("Name", detail.ColumnName);
+            Assert.Equal("用户名", detail.ColumnAlias);
             Assert.Equal("operator", detail.OldValue);
             Assert.Equal("engineer", detail.NewValue);
 
