@@ -1,3 +1,6 @@
+using System.IO;
+using System.Xml.Serialization;
+
 namespace JALRERIX.Infrastructure.Communication
 {
     /// <summary>
@@ -27,18 +30,33 @@ namespace JALRERIX.Infrastructure.Communication
     }
 
     /// <summary>
-    /// 通信属性工厂
+    /// 通信属性工厂: converts a port's communication property to the text kept in
+    /// PortInfo.PropertyValue and back.
     /// </summary>
     public static class CommSimpleFactory
     {
+        private static readonly XmlSerializer serializer = new XmlSerializer(typeof(CommunicationProperty));
+
         public static string CommunicationPropertyTostring(CommunicationProperty property, CommType commType)
         {
-            return "";
+            using (StringWriter writer = new StringWriter())
+            {
+                serializer.Serialize(writer, property);
+                return writer.ToString();
+            }
         }
 
+        /// <summary>
+        /// The text only has meaning together with the port's CommType, so it is read as that type.
+        /// </summary>
         public static CommunicationProperty CommunicationPropertyFromstring(string text, CommType commType)
         {
-            return null;
+            using (StringReader reader = new StringReader(text))
+            {
+                CommunicationProperty property = (CommunicationProperty)serializer.Deserialize(reader);
+                property.CommType = commType;
+                return property;
+            }
         }
     }
 }
