@@ -55,6 +55,9 @@ namespace JALRERIX.Entity
                     Guid = Guid,
                     AlgorithmGuid = AlgorithmGuid,
                     RoiListGroupGuid = RoiListGroupGuid,
+                    Name = Name,
+                    Value = Value,
+                    OrderId = OrderId,
                     #endregion 
                 };
                 m_Editing = true;
@@ -70,6 +73,9 @@ namespace JALRERIX.Entity
                 Guid = _origianl.Guid;
                 AlgorithmGuid = _origianl.AlgorithmGuid;
                 RoiListGroupGuid = _origianl.RoiListGroupGuid;
+                Name = _origianl.Name;
+                Value = _origianl.Value;
+                OrderId = _origianl.OrderId;
                 #endregion
 
                 m_Editing = false;
@@ -109,6 +115,7 @@ namespace JALRERIX.Entity
             if(tmp!=null)
             {
                  this.AlgorithmGuid = tmp.AlgorithmGuid;
+                 this.RoiListGroupGuid = tmp.RoiListGroupGuid;
                  this.Name = tmp.Name;
                  this.Value = tmp.Value;
                  this.OrderId = tmp.OrderId;

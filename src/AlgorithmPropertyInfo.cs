@@ -96,10 +96,7 @@ namespace JALRERIX.Entity
             //已进入编辑状态则不执行
             if (!m_Editing)
             {
-                // The snapshot does not copy OrderId, so it keeps whatever the constructor gives
-                // it, and the OrderId entry written in EndEdit compares against that value rather
-                // than the one present at BeginEdit.
-                _origianl = new AlgorithmPropertyInfo() { Guid = Guid, AlgorithmGuid = AlgorithmGuid, RoiListGroupGuid = RoiListGroupGuid, Name = Name, Value = Value };
+                _origianl = new AlgorithmPropertyInfo() { Guid = Guid, AlgorithmGuid = AlgorithmGuid, RoiListGroupGuid = RoiListGroupGuid, Name = Name, Value = Value, OrderId = OrderId };
                 // A second BeginEdit while editing is ignored, so the first snapshot and operation
                 // type stay in force until EndEdit or CancelEdit.
                 m_Editing = true;
@@ -121,6 +118,7 @@ namespace JALRERIX.Entity
                 RoiListGroupGuid = _origianl.RoiListGroupGuid;
                 Name = _origianl.Name;
                 Value = _origianl.Value;
+                OrderId = _origianl.OrderId;
                 // Dropping both the snapshot and the pending log means a cancelled edit leaves no
                 // audit entry.
                 m_Editing = false;

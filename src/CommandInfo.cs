@@ -66,7 +66,7 @@ namespace JALRERIX.Entity
             item.Guid = System.Guid.NewGuid().ToString();
             // The language object is cloned so that editing the copy's names does not change the
             // original's; Module stays shared.
-            item._name_LanguageInfo = this.Name_LanguageInfo == null ? null : this.Name_LanguageInfo.Clone() as LanguageInfo;
+            item.Name_LanguageInfo = this.Name_LanguageInfo == null ? null : this.Name_LanguageInfo.Clone() as LanguageInfo;
             return item;
         }
         /// <summary>

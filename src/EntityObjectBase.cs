@@ -154,7 +154,7 @@ namespace JALRERIX.Entity
         /// <summary>
         /// set log detail by changed property
         /// </summary>
-        protected void setLogDetail(string propertyName, string alias, object oldValue, object newValue)
+        protected void setLogDetail(string propertyName, string alias, object newValue, object oldValue)
         {
             // propertyUpdatedLog must already be set, normally by BeginEdit, before this is
             // called.

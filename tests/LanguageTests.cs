@@ -43,5 +43,17 @@ namespace JALRERIX.Entity.Tests
             }
             Assert.Equal("用户名", LanguageHelper.GetValue("UserInfo_Name"));
         }
+
+        [Fact]
+        public void TheAuditLogCarriesTheCurrentLanguagesText()
+        {
+            UserInfo user = new UserInfo { Name = "operator" };
+            user.BeginEdit(OperationType.Edit);
+            user.Name = "engineer";
+            user.EndEdit();
+
+            Assert.Equal("用户", user.PropertyUpdatedLog.BusinessName);
+            Assert.Equal("用户名", Assert.Single(user.PropertyUpdatedLog.DetailList).ColumnAlias);
+        }
     }
 }
