@@ -10,12 +10,6 @@ namespace JALRERIX.Entity.Tests
     // Clone, compare and copy values.
     public class CopyTests
     {
-        static Dictionary<string, string> Values(EntityObjectBase record, params string[] except)
-        {
-            return EditTests.Columns(record).Where(p => !except.Contains(p.Name))
-                .ToDictionary(p => p.Name, p => Convert.ToString(p.GetValue(record)));
-        }
-
         // The records whose clone gets its own language record; the others share it by design.
         static readonly string[] CloneLanguageRecord = { "AlgorithmUnitInfo", "CameraInfo", "CommandInfo", "PatternInfo" };
 
@@ -39,11 +33,11 @@ namespace JALRERIX.Entity.Tests
                 Assert.NotSame(language.GetValue(record), cloned);
                 Assert.Equal("名", cloned.CNName);
                 Assert.Equal(cloned.Guid, clone.GetType().GetProperty("Name").GetValue(clone));
-                Assert.Equal(Values(record, "Guid", "Name"), Values(clone, "Guid", "Name"));
+                Assert.Equal(EditTests.Values(record, "Guid", "Name"), EditTests.Values(clone, "Guid", "Name"));
             }
             else
             {
-                Assert.Equal(Values(record, "Guid"), Values(clone, "Guid"));
+                Assert.Equal(EditTests.Values(record, "Guid"), EditTests.Values(clone, "Guid"));
             }
         }
 
@@ -95,16 +89,16 @@ namespace JALRERIX.Entity.Tests
         {
             EntityObjectBase target = EditTests.Create(typeName);
             string guid = target.Guid;
-            Dictionary<string, string> before = Values(target);
+            Dictionary<string, string> before = EditTests.Values(target);
             target.SetValue(new UserInfo());
-            Assert.Equal(before, Values(target));
+            Assert.Equal(before, EditTests.Values(target));
 
             EntityObjectBase source = EditTests.Loaded(typeName);
             target.SetValue(source);
 
             Assert.Equal(guid, target.Guid);
             string[] kept = notCopied.Concat(new[] { "Guid" }).ToArray();
-            Assert.Equal(Values(source, kept), Values(target, kept));
+            Assert.Equal(EditTests.Values(source, kept), EditTests.Values(target, kept));
         }
     }
 }

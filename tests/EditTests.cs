@@ -78,15 +78,26 @@ namespace JALRERIX.Entity.Tests
             throw new NotSupportedException(property.DeclaringType.Name + "." + property.Name + " " + type);
         }
 
-        // Every column given a value other than its default, as a loaded record has.
-        internal static EntityObjectBase Loaded(string typeName)
+        static void ChangeAll(EntityObjectBase record)
         {
-            EntityObjectBase record = Create(typeName);
             foreach (PropertyInfo p in Columns(record))
             {
                 p.SetValue(record, Other(p, p.GetValue(record)));
             }
+        }
+
+        // Every column given a value other than its default, as a loaded record has.
+        internal static EntityObjectBase Loaded(string typeName)
+        {
+            EntityObjectBase record = Create(typeName);
+            ChangeAll(record);
             return record;
+        }
+
+        internal static Dictionary<string, string> Values(EntityObjectBase record, params string[] except)
+        {
+            return Columns(record).Where(p => !except.Contains(p.Name))
+                .ToDictionary(p => p.Name, p => Convert.ToString(p.GetValue(record)));
         }
 
         [Theory]
@@ -94,17 +105,14 @@ namespace JALRERIX.Entity.Tests
         public void CancelEditRestoresEveryColumn(string typeName)
         {
             EntityObjectBase record = Loaded(typeName);
-            List<PropertyInfo> columns = Columns(record).Where(p => !IsLeftOut(typeName, p.Name, LeftOut)).ToList();
-            Dictionary<string, string> before = columns.ToDictionary(p => p.Name, p => Convert.ToString(p.GetValue(record)));
+            string[] leftOut = LeftOut.ContainsKey(typeName) ? LeftOut[typeName] : new string[0];
+            Dictionary<string, string> before = Values(record, leftOut);
 
             record.BeginEdit(OperationType.Edit);
-            foreach (PropertyInfo p in Columns(record))
-            {
-                p.SetValue(record, Other(p, p.GetValue(record)));
-            }
+            ChangeAll(record);
             record.CancelEdit();
 
-            Assert.Equal(before, columns.ToDictionary(p => p.Name, p => Convert.ToString(p.GetValue(record))));
+            Assert.Equal(before, Values(record, leftOut));
             Assert.Empty(record.PropertyUpdatedLog.DetailList);
         }
 
