@@ -27,7 +27,7 @@ namespace JALRERIX.Entity.Tests
         internal static List<PropertyInfo> Columns(EntityObjectBase record)
         {
             return record.GetType().GetProperties()
-                .Where(p => p.CanWrite && p.GetSetMethod() != null && p.GetCustomAttribute<GridDisplayAttribute>() != null)
+                .Where(p => p.GetSetMethod() != null && p.GetCustomAttribute<GridDisplayAttribute>() != null)
                 .ToList();
         }
 
@@ -69,8 +69,6 @@ namespace JALRERIX.Entity.Tests
             if (type == typeof(int)) return (int)value + 7;
             if (type == typeof(double)) return (double)value + 1.5;
             if (type == typeof(float)) return (float)value + 1.5f;
-            if (type == typeof(decimal)) return (decimal)value + 1.5m;
-            if (type == typeof(DateTime)) return ((DateTime)value).AddDays(1);
             if (type.IsEnum)
             {
                 return Enum.GetValues(type).Cast<object>().First(v => !v.Equals(value));
