@@ -636,6 +636,10 @@ namespace JALRERIX.Entity
             {
                 return false;
             }
+            else if(this.PurposeType!=info.PurposeType)
+            {
+                return false;
+            }
             else if(this.KeyName!=info.KeyName)
             {
                 return false;
@@ -665,7 +669,7 @@ namespace JALRERIX.Entity
                 return false;
             }
 
-            // PurposeType and OrderId are not among the fields compared before this point.
+            // OrderId is not among the fields compared before this point.
             return true;
         }
 
@@ -681,10 +685,10 @@ namespace JALRERIX.Entity
             if (info != null)
             {
                 // Guid is deliberately left alone so this object keeps its own identity while
-                // taking over the other field values. PurposeType and OrderId are not copied
-                // either.
+                // taking over the other field values. OrderId is not copied either.
                 this.AlgorithmGuid = info.AlgorithmGuid;
                 this.IsEnabled = info.IsEnabled;
+                this.PurposeType = info.PurposeType;
                 this.KeyName = info.KeyName;
                 this.WrapperType = info.WrapperType;
                 this.SourceType = info.SourceType;

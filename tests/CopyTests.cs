@@ -61,6 +61,7 @@ namespace JALRERIX.Entity.Tests
 
         [Theory]
         [InlineData("AlgorithmParamInfo", "KeyName")]
+        [InlineData("AlgorithmParamInfo", "PurposeType")]
         [InlineData("AlgorithmUnitInfo", "Description")]
         [InlineData("MaxIdInfo", "MaxId")]
         [InlineData("PatternInfo", "Name")]
@@ -81,7 +82,7 @@ namespace JALRERIX.Entity.Tests
 
         [Theory]
         [InlineData("AlgorithmAllowanceInfo")]
-        [InlineData("AlgorithmParamInfo", "PurposeType", "OrderId")]
+        [InlineData("AlgorithmParamInfo", "OrderId")]
         [InlineData("AlgorithmPropertyInfo")]
         [InlineData("FuncSettingInfo")]
         [InlineData("FuncSettingDetailInfo", "FuncSettingGuid")]
