@@ -69,13 +69,13 @@ namespace JALRERIX.Entity
         /// <summary>
         /// 日志保存时间
         /// </summary>
-        [GridDisplay(DisplayName = LogSaveTime_DisplayName, Order = 8, Visible = true, ColumnType = GridColumnType.Bool)]
+        [GridDisplay(DisplayName = LogSaveTime_DisplayName, Order = 8, Visible = true, ColumnType = GridColumnType.Text)]
         public float LogSaveTime { get; set; }
 
         /// <summary>
         /// 物理单位
         /// </summary>
-        [GridDisplay(DisplayName = PhysicalUnits_DisplayName, Order = 9, Visible = true, ColumnType = GridColumnType.Bool)]
+        [GridDisplay(DisplayName = PhysicalUnits_DisplayName, Order = 9, Visible = true, ColumnType = GridColumnType.Enum)]
         public PhysicalUnits PhysicalUnits { get; set; }
         
         /// <summary>
