@@ -28,7 +28,7 @@ namespace JALRERIX.Entity
         public CameraSettingInfo()
         {
             // Each instance gets a fresh Guid, and the three text fields start as empty strings
-            // rather than null, so the ToString calls in EndEdit do not fail on a new record.
+            // rather than null; EndEdit logs a null text as an empty string.
             Guid = System.Guid.NewGuid().ToString();
             CameraGuid = "";
             Name = "";
@@ -140,9 +140,9 @@ namespace JALRERIX.Entity
                 if (propertyUpdatedLog.OperationType == OperationType.Add || propertyUpdatedLog.OperationType == OperationType.Delete)
                 {
                     propertyUpdatedLog.DetailList.Add(new LogSettingDetailInfo() { LogGuid = propertyUpdatedLog.Guid, ColumnName = "Guid", ColumnAlias = LanguageHelper.GetValue(Guid_DisplayName), ColumnType = Guid.GetType().ToString(), NewValue = Guid.ToString(), OldValue = "" });
-                    propertyUpdatedLog.DetailList.Add(new LogSettingDetailInfo() { LogGuid = propertyUpdatedLog.Guid, ColumnName = "CameraGuid", ColumnAlias = LanguageHelper.GetValue(CameraGuid_DisplayName), ColumnType = CameraGuid.GetType().ToString(), NewValue = CameraGuid.ToString(), OldValue = "" });
-                    propertyUpdatedLog.DetailList.Add(new LogSettingDetailInfo() { LogGuid = propertyUpdatedLog.Guid, ColumnName = "Name", ColumnAlias = LanguageHelper.GetValue(Name_DisplayName), ColumnType = Name.GetType().ToString(), NewValue = Name.ToString(), OldValue = "" });
-                    propertyUpdatedLog.DetailList.Add(new LogSettingDetailInfo() { LogGuid = propertyUpdatedLog.Guid, ColumnName = "Value", ColumnAlias = LanguageHelper.GetValue(Value_DisplayName), ColumnType = Value.GetType().ToString(), NewValue = Value.ToString(), OldValue = "" });
+                    propertyUpdatedLog.DetailList.Add(new LogSettingDetailInfo() { LogGuid = propertyUpdatedLog.Guid, ColumnName = "CameraGuid", ColumnAlias = LanguageHelper.GetValue(CameraGuid_DisplayName), ColumnType = typeof(string).ToString(), NewValue = CameraGuid ?? "", OldValue = "" });
+                    propertyUpdatedLog.DetailList.Add(new LogSettingDetailInfo() { LogGuid = propertyUpdatedLog.Guid, ColumnName = "Name", ColumnAlias = LanguageHelper.GetValue(Name_DisplayName), ColumnType = typeof(string).ToString(), NewValue = Name ?? "", OldValue = "" });
+                    propertyUpdatedLog.DetailList.Add(new LogSettingDetailInfo() { LogGuid = propertyUpdatedLog.Guid, ColumnName = "Value", ColumnAlias = LanguageHelper.GetValue(Value_DisplayName), ColumnType = typeof(string).ToString(), NewValue = Value ?? "", OldValue = "" });
                     propertyUpdatedLog.DetailList.Add(new LogSettingDetailInfo() { LogGuid = propertyUpdatedLog.Guid, ColumnName = "OrderId", ColumnAlias = LanguageHelper.GetValue(OrderId_DisplayName), ColumnType = OrderId.GetType().ToString(), NewValue = OrderId.ToString(), OldValue = "" });
                 }
                 // For Edit only fields whose value differs from the snapshot are logged; setting a
@@ -155,15 +155,15 @@ namespace JALRERIX.Entity
                     }
                     if (_origianlCameraSettingInfo.CameraGuid != CameraGuid)
                     {
-                        propertyUpdatedLog.DetailList.Add(new LogSettingDetailInfo() { LogGuid = propertyUpdatedLog.Guid, ColumnName = "CameraGuid", ColumnAlias = LanguageHelper.GetValue(CameraGuid_DisplayName), ColumnType = CameraGuid.GetType().ToString(), NewValue = CameraGuid.ToString(), OldValue = _origianlCameraSettingInfo.CameraGuid.ToString() });
+                        propertyUpdatedLog.DetailList.Add(new LogSettingDetailInfo() { LogGuid = propertyUpdatedLog.Guid, ColumnName = "CameraGuid", ColumnAlias = LanguageHelper.GetValue(CameraGuid_DisplayName), ColumnType = typeof(string).ToString(), NewValue = CameraGuid ?? "", OldValue = _origianlCameraSettingInfo.CameraGuid ?? "" });
                     }
                     if (_origianlCameraSettingInfo.Name != Name)
                     {
-                        propertyUpdatedLog.DetailList.Add(new LogSettingDetailInfo() { LogGuid = propertyUpdatedLog.Guid, ColumnName = "Name", ColumnAlias = LanguageHelper.GetValue(Name_DisplayName), ColumnType = Name.GetType().ToString(), NewValue = Name.ToString(), OldValue = _origianlCameraSettingInfo.Name.ToString() });
+                        propertyUpdatedLog.DetailList.Add(new LogSettingDetailInfo() { LogGuid = propertyUpdatedLog.Guid, ColumnName = "Name", ColumnAlias = LanguageHelper.GetValue(Name_DisplayName), ColumnType = typeof(string).ToString(), NewValue = Name ?? "", OldValue = _origianlCameraSettingInfo.Name ?? "" });
                     }
                     if (_origianlCameraSettingInfo.Value != Value)
                     {
-                        propertyUpdatedLog.DetailList.Add(new LogSettingDetailInfo() { LogGuid = propertyUpdatedLog.Guid, ColumnName = "Value", ColumnAlias = LanguageHelper.GetValue(Value_DisplayName), ColumnType = Value.GetType().ToString(), NewValue = Value.ToString(), OldValue = _origianlCameraSettingInfo.Value.ToString() });
+                        propertyUpdatedLog.DetailList.Add(new LogSettingDetailInfo() { LogGuid = propertyUpdatedLog.Guid, ColumnName = "Value", ColumnAlias = LanguageHelper.GetValue(Value_DisplayName), ColumnType = typeof(string).ToString(), NewValue = Value ?? "", OldValue = _origianlCameraSettingInfo.Value ?? "" });
                     }
                     if (_origianlCameraSettingInfo.OrderId != OrderId)
                     {

@@ -16,7 +16,7 @@ namespace JALRERIX.Entity
         /// </summary>
         private bool m_Editing;
         /// <summary>
-        /// Snapshot of the plain fields taken by BeginEdit; it is null outside an edit, and EndEdit
+        /// Snapshot of the fields taken by BeginEdit; it is null outside an edit, and EndEdit
         /// compares against it for Edit operations.
         /// </summary>
         private EquipmentInfo _origianlEquipmentInfo;
@@ -288,10 +288,15 @@ namespace JALRERIX.Entity
         {
             if (!m_Editing)
             {
-                // The snapshot copies the plain string fields and not the LanguageInfo objects, so
-                // on the copy every *_Language property returns an empty string.
+                // The snapshot copies the plain string fields and the LanguageInfo objects, the
+                // latter into their fields so their setters do not overwrite the plain keys.
                 _origianlEquipmentInfo = new EquipmentInfo
                 {
+                    _projectName_LanguageInfo=_projectName_LanguageInfo,
+                    _equipmentName_LanguageInfo=_equipmentName_LanguageInfo,
+                    _equipmentAddress_LanguageInfo=_equipmentAddress_LanguageInfo,
+                    _clientName_LanguageInfo=_clientName_LanguageInfo,
+                    _remarks_LanguageInfo=_remarks_LanguageInfo,
                     Guid=this.Guid,
                     ProjectNo=ProjectNo,
                     ProjectName=ProjectName,
@@ -314,9 +319,8 @@ namespace JALRERIX.Entity
             }
         }
         /// <summary>
-        /// Puts the snapshot values back, including the Guid keys of the multilingual fields. The
-        /// LanguageInfo objects stay as they are, so the *_Language text can differ from the
-        /// restored keys.
+        /// Puts the snapshot values back, including the Guid keys of the multilingual fields and
+        /// their LanguageInfo objects.
         /// </summary>
         public override void CancelEdit()
         {
@@ -332,6 +336,11 @@ namespace JALRERIX.Entity
                 this.ClientName=_origianlEquipmentInfo.ClientName;
                 this.Remarks=_origianlEquipmentInfo.Remarks;
                 this.OrderId=_origianlEquipmentInfo.OrderId;
+                this._projectName_LanguageInfo=_origianlEquipmentInfo._projectName_LanguageInfo;
+                this._equipmentName_LanguageInfo=_origianlEquipmentInfo._equipmentName_LanguageInfo;
+                this._equipmentAddress_LanguageInfo=_origianlEquipmentInfo._equipmentAddress_LanguageInfo;
+                this._clientName_LanguageInfo=_origianlEquipmentInfo._clientName_LanguageInfo;
+                this._remarks_LanguageInfo=_origianlEquipmentInfo._remarks_LanguageInfo;
                 m_Editing = false;
                 _origianlEquipmentInfo = null;
                 propertyUpdatedLog = null;

@@ -166,6 +166,42 @@ namespace JALRERIX.Entity.Tests
         }
 
         [Fact]
+        public void NullTextIsLoggedAsEmpty()
+        {
+            CameraSettingInfo setting = new CameraSettingInfo { Name = null };
+            setting.BeginEdit(OperationType.Add);
+            setting.EndEdit();
+            Assert.Equal("", setting.PropertyUpdatedLog.DetailList.Single(d => d.ColumnName == "Name").NewValue);
+
+            setting.BeginEdit(OperationType.Edit);
+            setting.Name = "Gain";
+            setting.Value = null;
+            setting.EndEdit();
+            Assert.Equal(new[] { "Name  -> Gain", "Value  -> " }, setting.PropertyUpdatedLog.DetailList.Select(d => d.ColumnName + " " + d.OldValue + " -> " + d.NewValue));
+        }
+
+        [Fact]
+        public void EquipmentEditComparesAndRestoresTheLanguageEntries()
+        {
+            LanguageInfo line = new LanguageInfo { CNName = "一号线" };
+            EquipmentInfo equipment = new EquipmentInfo { EquipmentName_LanguageInfo = line };
+            equipment.BeginEdit(OperationType.Edit);
+            equipment.EndEdit();
+            Assert.Empty(equipment.PropertyUpdatedLog.DetailList);
+
+            equipment.BeginEdit(OperationType.Edit);
+            equipment.EquipmentName_LanguageInfo = new LanguageInfo { CNName = "二号线" };
+            equipment.EndEdit();
+            LogSettingDetailInfo row = Assert.Single(equipment.PropertyUpdatedLog.DetailList);
+            Assert.Equal("EquipmentName 一号线 -> 二号线", row.ColumnName + " " + row.OldValue + " -> " + row.NewValue);
+
+            equipment.BeginEdit(OperationType.Edit);
+            equipment.EquipmentName_LanguageInfo = line;
+            equipment.CancelEdit();
+            Assert.Equal("二号线", equipment.EquipmentName_Language);
+        }
+
+        [Fact]
         public void SettingOrderIdRaisesPropertyChanged()
         {
             RoiInfo roi = new RoiInfo();
