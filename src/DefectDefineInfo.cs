@@ -89,8 +89,8 @@ namespace JALRERIX.Entity
             {
                 string condition = string.Empty;
                 // The list is walked in order, so the order of the rows decides where operators
-                // and parentheses fall. An empty list gives an empty string.
-                foreach (var item in DefectDefineDetailList)
+                // and parentheses fall. An empty or unassigned list gives an empty string.
+                foreach (var item in DefectDefineDetailList ?? new List<DefectDefineDetailInfo>())
                 {
                     // Each piece already starts with a space, so no separator is added. For two
                     // rows the result is " ( A > 1 ) AND ( B < 2 )" joined end to end.

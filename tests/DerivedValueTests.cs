@@ -48,6 +48,7 @@ namespace JALRERIX.Entity.Tests
                 }
             };
             Assert.Equal("  ( Width > 5 ) AND ( Area < 2 )", rule.Condition);
+            Assert.Equal("", new DefectDefineInfo().Condition);
 
             VariantDefineInfo variant = new VariantDefineInfo { Code = "ExposureTime", IsPreinstall = true };
             Assert.True(variant.IsValueDisabled);
