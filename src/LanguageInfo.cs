@@ -240,18 +240,17 @@ namespace JALRERIX.Entity
             // a later EndEdit compares against the state from before the first edit.
             if (m_Editing == false)
             {
-                // The snapshot is built through the property setters. Each name's fill-in then
-                // runs with the other snapshot names still blank, and any later name that is blank
-                // on this object stays blank in the snapshot.
+                // The names go into the snapshot's backing fields, past the setters' fill-in, so
+                // a blank name stays blank in the snapshot.
                 _origianlLanguageInfo = new LanguageInfo
                 {
                     Guid = this.Guid,
                     SourceScope = this.SourceScope,
                     Code = this.Code,
-                    CNName = this.CNName,
-                    TWName = this.TWName,
-                    ENName = this.ENName,
-                    DEName = this.DEName,
+                    _CNName = this.CNName,
+                    _TWName = this.TWName,
+                    _ENName = this.ENName,
+                    _DEName = this.DEName,
 					OrderId = this.OrderId,
                 };
                 m_Editing = true;
@@ -274,12 +273,12 @@ namespace JALRERIX.Entity
                 this.Guid = _origianlLanguageInfo.Guid;
                 this.SourceScope = _origianlLanguageInfo.SourceScope;
                 this.Code = _origianlLanguageInfo.Code;
-                // The names are restored through the setters, so the fill-in runs again for each
-                // one in CNName, TWName, ENName, DEName order.
-                this.CNName = _origianlLanguageInfo.CNName;
-                this.TWName = _origianlLanguageInfo.TWName;
-                this.ENName = _origianlLanguageInfo.ENName;
-                this.DEName = _origianlLanguageInfo.DEName;
+                // The names are restored past the setters, so no fill-in changes a restored
+                // blank name.
+                this._CNName = _origianlLanguageInfo.CNName;
+                this._TWName = _origianlLanguageInfo.TWName;
+                this._ENName = _origianlLanguageInfo.ENName;
+                this._DEName = _origianlLanguageInfo.DEName;
 				this.OrderId = _origianlLanguageInfo.OrderId;
                 m_Editing = false;
                 _origianlLanguageInfo = null;

@@ -55,5 +55,21 @@ namespace JALRERIX.Entity.Tests
             Assert.Equal("用户", user.PropertyUpdatedLog.BusinessName);
             Assert.Equal("用户名", Assert.Single(user.PropertyUpdatedLog.DetailList).ColumnAlias);
         }
+
+        [Fact]
+        public void EditKeepsABlankNameBlank()
+        {
+            LanguageInfo name = new LanguageInfo { TWName = "相機" };
+            name.CNName = "";
+
+            name.BeginEdit(OperationType.Edit);
+            name.EndEdit();
+            Assert.Empty(name.PropertyUpdatedLog.DetailList);
+
+            name.BeginEdit(OperationType.Edit);
+            name.ENName = "Camera";
+            name.CancelEdit();
+            Assert.Equal(new[] { "", "相機", "相機", "相機" }, new[] { name.CNName, name.TWName, name.ENName, name.DEName });
+        }
     }
 }
