@@ -258,9 +258,10 @@ namespace JALRERIX.Entity
                 this.Code = _origianlPortInfo.Code;
                 this.Name = _origianlPortInfo.Name;
                 this.CommType = _origianlPortInfo.CommType;
-                // Restoring PropertyValue does not reset the CommunicationProperty cache. A
-                // property object set during the edit is still returned by the getter afterwards.
+                // The CommunicationProperty cache is dropped with the restored PropertyValue, so
+                // the getter parses the restored text instead of returning a cancelled object.
                 this.PropertyValue = _origianlPortInfo.PropertyValue;
+                _communicationProperty = null;
                 this.OrderId = _origianlPortInfo.OrderId;
                 this.PortType = _origianlPortInfo.PortType;
                 this.EncodingType = _origianlPortInfo.EncodingType;

@@ -22,5 +22,17 @@ namespace JALRERIX.Entity.Tests
             Assert.Equal(text, port.PropertyValue);
             Assert.Null(new PortInfo().CommunicationProperty);
         }
+
+        [Fact]
+        public void CancelEditDropsTheCommunicationPropertySetDuringTheEdit()
+        {
+            PortInfo port = new PortInfo { CommType = CommType.Tcp };
+            port.BeginEdit(OperationType.Edit);
+            port.CommunicationProperty = new CommunicationProperty { CommType = CommType.Tcp };
+            port.CancelEdit();
+
+            Assert.Equal("", port.PropertyValue);
+            Assert.Null(port.CommunicationProperty);
+        }
     }
 }
