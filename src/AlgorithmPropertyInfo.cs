@@ -77,10 +77,12 @@ namespace JALRERIX.Entity
         /// <returns></returns>
         public override object Clone()
         {
-            // MemberwiseClone is shallow, so the copy shares every field, including the edit
-            // snapshot and pending log, while only its Guid is replaced with a new one.
+            // MemberwiseClone is shallow, so the copy shares every field but its Guid, which is
+            // replaced with a new one; the source's edit and pending log are left behind.
             AlgorithmPropertyInfo o = MemberwiseClone() as AlgorithmPropertyInfo;
             o.Guid = System.Guid.NewGuid().ToString();
+            o.m_Editing = false;
+            o.propertyUpdatedLog = null;
             return o;
         }
 

@@ -376,13 +376,15 @@ namespace JALRERIX.Entity
         /// <returns></returns>
         public override object Clone()
         {
-            // MemberwiseClone copies every field, so the clone starts out sharing the same lists,
-            // runtime objects, edit snapshot and log references as this instance. The lines after
-            // it decide which of those are replaced and which stay shared.
+            // MemberwiseClone copies every field, so the clone starts out sharing the same lists
+            // and runtime objects as this instance. The lines after it decide which of those are
+            // replaced and which stay shared; the source's edit and pending log are left behind.
             AlgorithmUnitInfo cloneItem = this.MemberwiseClone() as AlgorithmUnitInfo;
             // The clone gets a fresh Guid so it can be stored as a separate record rather than
             // overwriting the source row.
             cloneItem.Guid = System.Guid.NewGuid().ToString();
+            cloneItem.m_Editing = false;
+            cloneItem.propertyUpdatedLog = null;
             // Name is set to a new random Guid string, so two clones never share a name. If
             // Name_LanguageInfo is set, the assignment further down overwrites this with the
             // cloned language entry's Guid.

@@ -77,10 +77,12 @@ namespace JALRERIX.Entity
         /// <returns>复制后的新对象</returns>
         public override object Clone()
         {
-            // MemberwiseClone copies every field, including the edit flag, the snapshot and the
-            // pending log. The copy gets its own Guid so it cannot share the source's identity.
+            // MemberwiseClone copies every field; the copy leaves the source's edit and pending
+            // log behind, and gets its own Guid so it cannot share the source's identity.
             var newInstance = MemberwiseClone() as ControlSettingInfo;
             newInstance.Guid = System.Guid.NewGuid().ToString();
+            newInstance.m_Editing = false;
+            newInstance.propertyUpdatedLog = null;
             return newInstance;
         }
 

@@ -136,11 +136,13 @@ namespace JALRERIX.Entity
         /// </summary>
         public override object Clone()
         {
-            // MemberwiseClone copies every field as it stands, and that includes the editing flag
-            // and the snapshot reference.
+            // MemberwiseClone copies every field as it stands; the copy then leaves the source's
+            // edit and pending log behind.
             DefectDefineDetailInfo _tmpObj = MemberwiseClone() as DefectDefineDetailInfo;
             // The copy gets a new key so it is not saved as the same row as the source.
             _tmpObj.Guid = System.Guid.NewGuid().ToString();
+            _tmpObj.m_Editing = false;
+            _tmpObj.propertyUpdatedLog = null;
             return _tmpObj as object;
         }
 

@@ -226,12 +226,13 @@ namespace JALRERIX.Entity
         /// <returns></returns>
         public override object Clone()
         {
-            // This is a shallow copy. Reference fields such as the edit snapshot and
-            // propertyUpdatedLog point to the same objects as the source.
+            // This is a shallow copy; it leaves the source's edit and pending log behind.
             LanguageInfo cloneObject = this.MemberwiseClone() as LanguageInfo;
             // The copy gets a new Guid so it is a distinct record, not a second row with the
             // original's key.
             cloneObject.Guid = System.Guid.NewGuid().ToString();
+            cloneObject.m_Editing = false;
+            cloneObject.propertyUpdatedLog = null;
             return cloneObject;
         }
         public override void BeginEdit(OperationType opertationType)
