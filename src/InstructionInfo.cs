@@ -132,10 +132,11 @@ namespace JALRERIX.Entity
         {
             if (!this.m_Editing)
             {
-                // All eight editable fields are copied, but the language record is not, so it is
-                // not rolled back on cancel.
+                // All eight editable fields are copied, and the language record into its field,
+                // so that its setter does not overwrite Name; cancel rolls both back.
                 _origianlInstructionInfo = new InstructionInfo()
                  {
+                     _name_LanguageInfo = this._name_LanguageInfo,
                      Guid = this.Guid,
                      CollectionGuid = this.CollectionGuid,
                      Code = this.Code,
@@ -168,6 +169,7 @@ namespace JALRERIX.Entity
                 this.InstructionType = this._origianlInstructionInfo.InstructionType;
                 this.Description = this._origianlInstructionInfo.Description;
                 this.OrderId = this._origianlInstructionInfo.OrderId;
+                this._name_LanguageInfo = this._origianlInstructionInfo._name_LanguageInfo;
                 this.m_Editing = false;
                 this._origianlInstructionInfo = null;
                 // Dropping the log means a cancelled edit produces no log.
