@@ -56,7 +56,7 @@ namespace JALRERIX.Entity
         /// <summary>
         /// Name_Language
         /// </summary>
-        [GridDisplay(DisplayName = Name_DisplayName, Order = 4, Visible = true, ColumnType = GridColumnType.Text)]
+        [GridDisplay(DisplayName = Name_DisplayName, Order = 5, Visible = true, ColumnType = GridColumnType.Text)]
         public string Name_Language
         {
             get
