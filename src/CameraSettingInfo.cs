@@ -49,7 +49,7 @@ namespace JALRERIX.Entity
 
 
         [GridDisplay(DisplayName = Value_DisplayName, Order = 4, Visible = true, ColumnType = GridColumnType.Text)]
-        public new string Value { get; set; }
+        public string Value { get; set; }
 
 
         #endregion
