@@ -319,11 +319,11 @@ namespace JALRERIX.Entity
         /// </summary>
         public override bool AreEqual(object obj)
         {
-            PatternInfo statusInfo = obj as PatternInfo;
-            if (statusInfo.Guid == this.Guid
-                && statusInfo.Name == this.Name
-                && statusInfo.IsEnabled == this.IsEnabled
-                && statusInfo.OrderId == this.OrderId)
+            PatternInfo info = obj as PatternInfo;
+            if (info.Guid == this.Guid
+                && info.Name == this.Name
+                && info.IsEnabled == this.IsEnabled
+                && info.OrderId == this.OrderId)
             {
                 return true;
             }
